@@ -49,7 +49,7 @@ public class Ending : MonoBehaviour
         }
 
 
-        if (score >= 6)
+        if (score >= 5)
         {
             scoreHome2.SetActive(true);
         }

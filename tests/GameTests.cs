@@ -102,6 +102,7 @@ public class GameTests
 
 	[Theory]
 	[InlineData(7, 3)]
+	[InlineData(5, 3)]
 	[InlineData(0, 0)]
 	public void EndScreenShowsTheMarkersTheScoreEarnedAndPlaysAgain(int score, int markers)
 	{
