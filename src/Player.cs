@@ -134,7 +134,7 @@ public class Player : MonoBehaviour {
 		if (Input.GetKey (KeyCode.C) && rightAni) {
 			// The coroutine name string must match the method name exactly; StartCoroutine by
 			// string gives no compile-time check.
-			StartCoroutine ("LightAni");
+			StartCoroutine ("RightAni");
 		}
 
 		if (Input.GetKey (KeyCode.X) && bodyAni) {
@@ -165,7 +165,7 @@ public class Player : MonoBehaviour {
 		leftAni = true;
 	}
 
-	IEnumerator LightAni ()
+	IEnumerator RightAni ()
 	{
 		rightAni = false;
 		rightS += 1;
