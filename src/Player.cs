@@ -44,7 +44,7 @@ public class Player : MonoBehaviour {
 	public int bodyAns;
 
 	private int score;
-	private int waitWait;
+	private int roundCount;
 
 	public Sprite leftA0;
 	public Sprite rightA0;
@@ -232,19 +232,19 @@ public class Player : MonoBehaviour {
 			}
 
 			// Display time shrinks as rounds pass: 10s for the first round, 8s for rounds 2-5, 5s
-			// for rounds 6-10, then 4s. waitWait counts completed rounds and starts at the int
+			// for rounds 6-10, then 4s. roundCount counts completed rounds and starts at the int
 			// default of 0.
-			if (waitWait >= 10) {
+			if (roundCount >= 10) {
 				yield return new WaitForSeconds (4.0f);
-			} else if (waitWait >= 5) {
+			} else if (roundCount >= 5) {
 				yield return new WaitForSeconds (5.0f);
-			} else if (waitWait >= 1) {
+			} else if (roundCount >= 1) {
 				yield return new WaitForSeconds (8.0f);
 			} else {
 				yield return new WaitForSeconds (10.0f);
 			}
 
-			waitWait += 1;
+			roundCount += 1;
 				
 			// The pose is sampled only after the wait ends, so the player must be holding the
 			// matching pose at that instant; matching earlier and moving away scores nothing.
