@@ -82,9 +82,8 @@ public class Ending : MonoBehaviour
 
     IEnumerator HomeS3()
     {
-        bool created = true;
         // Loops forever; it stops only when this object is destroyed on scene change.
-        while (created)
+        while (true)
         {
             stage0SpriteRenderer.sprite = stagea0;
             yield return new WaitForSeconds(0.5f);
@@ -95,8 +94,7 @@ public class Ending : MonoBehaviour
 
     IEnumerator HomeS5()
     {
-        bool created = true;
-        while (created)
+        while (true)
         {
             stage1SpriteRenderer.sprite = stagea1;
             yield return new WaitForSeconds(0.5f);
@@ -110,8 +108,7 @@ public class Ending : MonoBehaviour
     /// </summary>
     IEnumerator Space()
     {
-        bool created = true;
-        while (created)
+        while (true)
         {
             spaceK.SetActive(true);
             yield return new WaitForSeconds(2f);
